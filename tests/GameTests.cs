@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,7 @@ public class GameTests {
 
   [Fact]
   public void tutorialPausesTheFirstRunUntilATapAndIsNotShownAgain(){
+    File.Delete("PlayerPrefs.txt");
     ProgressManager._helpViewed = false;
     Scene.start("Game");
     GameLogic game = Host.components<GameLogic>()[0];
@@ -32,7 +34,8 @@ public class GameTests {
     Scene.run(1f / 30f);
     Assert.False(game.isPaused);
     Assert.False(tutorialShown());
-    Assert.Equal(1, PlayerPrefs.GetInt("helpViewed"));
+    // Saved to the file that the next start of the program reads.
+    Assert.Contains("helpViewed 1", File.ReadAllLines("PlayerPrefs.txt"));
 
     Scene.start("Game");
     Assert.False(Host.components<GameLogic>()[0].isPaused);
