@@ -137,12 +137,12 @@ public class UIButton : UISprite {
   /// <summary>
   /// The point is in pixels from the screen's top-left, y downward.
   /// </summary>
-  public bool contains(float x, float y){
+  internal bool contains(float x, float y){
     Vector3 corner = screenTopLeft();
     return x >= corner.x && x <= corner.x + width && -y <= corner.y && -y >= corner.y - height;
   }
 
-  public void touch(bool down, bool inside){
+  internal void touch(bool down, bool inside){
     if (down){
       onTouchDown?.Invoke(this);
     } else {

@@ -20,7 +20,7 @@ namespace UnityEngine {
     /// <summary>
     /// The touches of this frame: pixel points from the top-left, y downward; down is a press, else a release.
     /// </summary>
-    public static List<(bool down, float x, float y)> touches = new List<(bool, float, float)>();
+    internal static List<(bool down, float x, float y)> touches = new List<(bool, float, float)>();
 
     public static void register(string name, Action build){
       _sceneNames.Add(name);
