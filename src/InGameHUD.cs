@@ -255,7 +255,6 @@ public class InGameHUD : MonoBehaviour {
     if (_achievementIsLocked 
       && _achievementIsShown
       && (Time.time - _achievementEnabledTime >= 2f) 
-      && Time.time - _achievementEnabledTime < 4f
       ){
       _achievementIsShown = false;
       _achievementBackground.alphaTo(1f, 0f, Easing.Sinusoidal.easeInOut);

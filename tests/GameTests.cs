@@ -120,6 +120,15 @@ public class GameTests {
     } finally {
       ProgressManager._adsRemoved = false;
     }
+
+    // A frame longer than the pop-up's 4 s still hides it and lets the next one in.
+    game = startGame();
+    game._inGameHUD.activateAchievement(4);
+    game._inGameHUD.activateAchievement(7);
+    Scene.run(1f / 30f);
+    Host.frame(5f);
+    Scene.run(0.1f);
+    Assert.Contains("TWO MILES\nWITHOUT HIT", Scene.texts());
   }
 
   [Fact]
