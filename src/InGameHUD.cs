@@ -175,7 +175,7 @@ public class InGameHUD : MonoBehaviour {
   }
 
   public void customUpdate(int motorcycleHealth, int coinsCollected, int score, float motorcycleSpeed, bool motorcycleBrakeEnabled){
-    _healthText.text = "HEALTH: "+((int)motorcycleHealth).ToString();
+    _healthText.text = "HEALTH: "+motorcycleHealth.ToString();
     _scoreText.text = "" + score;
     _coinsText.text = "" + coinsCollected;
     // The factors multiply to 100, so a speed of 0.6 reads as "60 mph".
