@@ -29,54 +29,54 @@ public class AchievementsHUD : MonoBehaviour {
 
     // Ids 0–3 go in the left column and 4–7 in the right.
     for (int i = 0; i < 8; ++i){
-      UISprite temp = null;
+      UISprite badge = null;
       if (ProgressManager.getAchievementStatus(i)){
-        temp = mainToolkit.addSprite("menu_ach_2.png");
+        badge = mainToolkit.addSprite("menu_ach_2.png");
       } else {
-        temp = mainToolkit.addSprite("menu_ach_1.png");
+        badge = mainToolkit.addSprite("menu_ach_1.png");
       }
       if (i < 4){
-        _column1.addChild(temp);
+        _column1.addChild(badge);
       } else {
-        _column2.addChild(temp);
+        _column2.addChild(badge);
       }
 
-      string text2 = string.Empty;
+      string labelText = string.Empty;
       // These labels must match InGameHUD's pop-up text for the same ids.
       switch (i){
         case 2:
-          text2 = "COLLECT\n1000 COINS";
+          labelText = "COLLECT\n1000 COINS";
           break;
         case 3:
-          text2 = "COLLECT\n2000 COINS";
+          labelText = "COLLECT\n2000 COINS";
           break;
         case 1:
-          text2 = "COLLECT\n500 COINS";
+          labelText = "COLLECT\n500 COINS";
           break;
         case 5:
-          text2 = "DRIVE\n100 MILES";
+          labelText = "DRIVE\n100 MILES";
           break;
         case 6:
-          text2 = "DRIVE\n300 MILES";
+          labelText = "DRIVE\n300 MILES";
           break;
         case 4:
-          text2 = "FIRST BLOOD";
+          labelText = "FIRST BLOOD";
           break;
         case 0:
-          text2 = "HIT THE COP";
+          labelText = "HIT THE COP";
           break;
         case 7:
-          text2 = "TWO MILES\nWITHOUT HIT";
+          labelText = "TWO MILES\nWITHOUT HIT";
           break;
       }
-      UITextInstance temp2 = text.addTextInstance(text2, 0f, 0f);
-      temp2.textScale = 0.75f;
-      temp2.alignMode = UITextAlignMode.Center;
-      temp2.parentUIObject = temp;
-      temp2.positionCenter();
+      UITextInstance label = text.addTextInstance(labelText, 0f, 0f);
+      label.textScale = 0.75f;
+      label.alignMode = UITextAlignMode.Center;
+      label.parentUIObject = badge;
+      label.positionCenter();
 
-      _achievements.Add(temp);
-      _achievementTexts.Add(temp2);
+      _achievements.Add(badge);
+      _achievementTexts.Add(label);
     }
 
     // Sizing comes after all children are added, so centring uses the full column height.
