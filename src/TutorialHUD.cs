@@ -21,14 +21,14 @@ public class TutorialHUD : MonoBehaviour {
 
     // One anchor set is shared by all four pictures. The centred origin makes the 90° rotations
     // turn each sprite about its middle.
-    UIAnchorInfo tempInfo;
-    tempInfo = new UIAnchorInfo();
-    tempInfo.OriginUIxAnchor = UIxAnchor.Center;
-    tempInfo.OriginUIyAnchor = UIyAnchor.Center;
-    tempInfo.ParentUIxAnchor = UIxAnchor.Center;
-    tempInfo.ParentUIyAnchor = UIyAnchor.Center;
-    tempInfo.UIxAnchor = UIxAnchor.Center;
-    tempInfo.UIyAnchor = UIyAnchor.Center;
+    UIAnchorInfo centerAnchor;
+    centerAnchor = new UIAnchorInfo();
+    centerAnchor.OriginUIxAnchor = UIxAnchor.Center;
+    centerAnchor.OriginUIyAnchor = UIyAnchor.Center;
+    centerAnchor.ParentUIxAnchor = UIxAnchor.Center;
+    centerAnchor.ParentUIyAnchor = UIyAnchor.Center;
+    centerAnchor.UIxAnchor = UIxAnchor.Center;
+    centerAnchor.UIyAnchor = UIyAnchor.Center;
 
     _resumeButton = UIButton.create(mainToolkit, "rew_1.png", "rew_1.png", 0, 0, -10);
     // Scaled to ten times the screen in each axis, so a tap anywhere hits it. For example, a
@@ -39,7 +39,7 @@ public class TutorialHUD : MonoBehaviour {
 
     _coinsSprite = additionalTutorialToolkit.addSprite("hud_help_coins.png");
     _coinsSprite.scale = new Vector3(0.8f*screen_size, 0.8f*screen_size, 1f);
-    _coinsSprite.anchorInfo = tempInfo;
+    _coinsSprite.anchorInfo = centerAnchor;
     _coinsSprite.gameObjectOriginInCenter = true;
     // Rotation, position and padding are applied inside one update block, and the transform is
     // refreshed before the block closes.
@@ -53,7 +53,7 @@ public class TutorialHUD : MonoBehaviour {
 
     _scoreSprite = additionalTutorialToolkit.addSprite("hud_help_score.png");
     _scoreSprite.scale = new Vector3(0.8f*screen_size, 0.8f*screen_size, 1f);
-    _scoreSprite.anchorInfo = tempInfo;
+    _scoreSprite.anchorInfo = centerAnchor;
     _scoreSprite.gameObjectOriginInCenter = true;
     _scoreSprite.beginUpdates();
     _scoreSprite.eulerAngles = new Vector3(0, 0, 90f);
@@ -64,7 +64,7 @@ public class TutorialHUD : MonoBehaviour {
 
     _tiltSprite = additionalTutorialToolkit.addSprite("hud_help_tilt.png");
     _tiltSprite.scale = new Vector3(0.75f*screen_size, 0.75f*screen_size, 1f);
-    _tiltSprite.anchorInfo = tempInfo;
+    _tiltSprite.anchorInfo = centerAnchor;
     _tiltSprite.gameObjectOriginInCenter = true;
     _tiltSprite.beginUpdates();
     _tiltSprite.positionFromCenter(-0.0f, 0f);
@@ -73,7 +73,7 @@ public class TutorialHUD : MonoBehaviour {
 
     _nitroSprite = additionalTutorialToolkit.addSprite("hud_help_nitro.png");
     _nitroSprite.scale = new Vector3(0.8f*screen_size, 0.8f*screen_size, 1f);
-    _nitroSprite.anchorInfo = tempInfo;
+    _nitroSprite.anchorInfo = centerAnchor;
     _nitroSprite.gameObjectOriginInCenter = true;
     _nitroSprite.beginUpdates();
     _nitroSprite.positionFromCenter(0.25f, 0f);
